@@ -22,7 +22,7 @@ namespace Common
         static ILog logger = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         //2024-09-12 신규 이미지서버 경로 변경.
-        const string msSourceFTPIP = "ftp://203.0.113.10";
+        static readonly string msSourceFTPIP = System.Configuration.ConfigurationManager.AppSettings["SourceFTPIP"] ?? "ftp://203.0.113.10";
         const string msSourceFTPID = "FTP_USER_PLACEHOLDER"; //로그인 ID
         const string msSourceFTPPWD = "FTP_PASSWORD_PLACEHOLDER"; //로그인 패스워드
 
