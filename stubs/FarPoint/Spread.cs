@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 using FarPoint.Win.Spread.Model;
 using NPOI.HSSF.UserModel;
@@ -185,7 +186,7 @@ namespace FarPoint.Win.Spread.Model
 
         internal IEnumerable<int> GetRows()
         {
-            return mRows.Keys;
+            return mRows.Where(r => r.Value.Values.Any(v => v != null)).Select(r => r.Key);
         }
     }
 }
