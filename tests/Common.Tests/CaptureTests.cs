@@ -87,6 +87,10 @@ namespace Common.Tests
             Assert.Equal(Path.Combine(msDir, "a(복사본).jpg"), CommonFunctions.rename(ssName, ssName, "jpg"));
             Assert.Equal(Path.Combine(msDir, "b_02.jpg"), CommonFunctions.rename(ssSeq, ssSeq, "jpg", 1, 2));
             Assert.Equal(Path.Combine(msDir, "c.jpg"), CommonFunctions.rename("", Path.Combine(msDir, "c.jpg"), "jpg"));
+
+            CommonFunctions.Capture(WritePage(1), Path.Combine(msDir, "a"), "_", "A4");
+            Assert.Equal("", File.ReadAllText(ssName));
+            Assert.True(File.Exists(Path.Combine(msDir, "a(복사본).jpg")));
         }
     }
 }

@@ -18,9 +18,9 @@ namespace Common.Tests
             new Random(1).NextBytes(image);
             File.WriteAllBytes(Path.Combine(ssRoot, "img", "a.jpg"), image);
 
-            // App.config 의 SourceFTPIP (ftp://127.0.0.1:2121) 에 로컬 FTP 서버
+            // App.config 의 SourceFTPIP (ftp://127.0.0.1:2121) 에 SourceFTPID, SourceFTPPWD 로 로그인하는 로컬 FTP 서버
             Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                "-m pyftpdlib -i 127.0.0.1 -p 2121 -d \"" + ssRoot + "\" -u FTP_USER_PLACEHOLDER -P FTP_PASSWORD_PLACEHOLDER") { UseShellExecute = false });
+                "-m pyftpdlib -i 127.0.0.1 -p 2121 -d \"" + ssRoot + "\" -u imgftp -P Img-2121") { UseShellExecute = false });
             try
             {
                 for (int i = 0; i < 100 && !IsListening(); i++) Thread.Sleep(100);

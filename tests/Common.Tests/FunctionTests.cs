@@ -22,7 +22,8 @@ namespace Common.Tests
         {
             Assert.Equal("가a  ", CommonFunctions.MakeSpaceLen("가a", 5));
             Assert.Equal("  가a", CommonFunctions.MakeSpaceLenL("가a", 5));
-            Assert.Equal("가나다", CommonFunctions.MakeSpaceLen("가나다", 4));
+            Assert.Equal("가나 ", CommonFunctions.MakeSpaceLen("가나다", 5));
+            Assert.Equal("abc", CommonFunctions.MakeSpaceLenL("abcdef", 3));
         }
 
         [Fact]

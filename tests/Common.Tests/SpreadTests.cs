@@ -84,18 +84,18 @@ namespace Common.Tests
             src.Columns.Add("PTNO");
             src.Columns.Add("DEPT");
             src.Rows.Add(" 123 ", "IM");
-            SheetView sheet = MakeSpread("PTNO", "", "NAME").ActiveSheet;
+            SheetView sheet = MakeSpread("PTNO", "", "NAME", null).ActiveSheet;
 
             DataTable dt = CommonFunctions.ChangeToDataTable(src, sheet);
 
-            Assert.Equal(new[] { "PTNO", "1", "NAME" }, new[] { dt.Columns[0].ColumnName, dt.Columns[1].ColumnName, dt.Columns[2].ColumnName });
-            Assert.Equal(new object[] { "123", "", "" }, dt.Rows[0].ItemArray);
+            Assert.Equal(new[] { "PTNO", "1", "NAME", "3" }, new[] { dt.Columns[0].ColumnName, dt.Columns[1].ColumnName, dt.Columns[2].ColumnName, dt.Columns[3].ColumnName });
+            Assert.Equal(new object[] { "123", "", "", "" }, dt.Rows[0].ItemArray);
 
             sheet.Columns.Get(1).Tag = "DEPT";
             dt = CommonFunctions.ChangeMoveDataTable(src, sheet);
 
             Assert.Equal("DEPT", dt.Columns[1].ColumnName);
-            Assert.Equal(new object[] { "123", "IM", "" }, dt.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "123", "IM", "", "" }, dt.Rows[0].ItemArray);
         }
     }
 }

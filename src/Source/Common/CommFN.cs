@@ -23,8 +23,8 @@ namespace Common
 
         //2024-09-12 신규 이미지서버 경로 변경.
         static readonly string msSourceFTPIP = System.Configuration.ConfigurationManager.AppSettings["SourceFTPIP"] ?? "ftp://203.0.113.10";
-        const string msSourceFTPID = "FTP_USER_PLACEHOLDER"; //로그인 ID
-        const string msSourceFTPPWD = "FTP_PASSWORD_PLACEHOLDER"; //로그인 패스워드
+        static readonly string msSourceFTPID = System.Configuration.ConfigurationManager.AppSettings["SourceFTPID"]; //로그인 ID
+        static readonly string msSourceFTPPWD = System.Configuration.ConfigurationManager.AppSettings["SourceFTPPWD"]; //로그인 패스워드
 
         const string msLineBoldDep = "━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━";
 
@@ -42,7 +42,7 @@ namespace Common
             try
             {
                 OleDbConnection conn = new OleDbConnection();
-                conn.ConnectionString = "Provider=SQLOLEDB;Data Source=10.1.1.205,1486;User ID=SUREMSG;Password=PASSWORD_PLACEHOLDER;Initial Catalog=SUREMSG;OLEDB.NET=true";
+                conn.ConnectionString = System.Configuration.ConfigurationManager.AppSettings["SMSConnectionString"];
                 OleDbCommand cmd = new OleDbCommand();
 
                 try
@@ -86,6 +86,11 @@ namespace Common
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error : " + ex.Message);
+                }
+                finally
+                {
+                    cmd.Dispose();
+                    conn.Dispose();
                 }
             }
             catch
@@ -160,7 +165,11 @@ namespace Common
             try
             {
                 int istrLen = CommonVB.clsCommonVB.LengthH(rsVal);
-                if (istrLen > riLen) rtnVal = rsVal.Substring(0, riLen);
+                while (istrLen > riLen)
+                {
+                    rsVal = rsVal.Substring(0, rsVal.Length - 1);
+                    istrLen = CommonVB.clsCommonVB.LengthH(rsVal);
+                }
 
                 while (riLen - istrLen > 0)
                 {
@@ -181,7 +190,11 @@ namespace Common
             try
             {
                 int istrLen = CommonVB.clsCommonVB.LengthH(rsVal);
-                if (istrLen > riLen) rtnVal = rsVal.Substring(0, riLen);
+                while (istrLen > riLen)
+                {
+                    rsVal = rsVal.Substring(0, rsVal.Length - 1);
+                    istrLen = CommonVB.clsCommonVB.LengthH(rsVal);
+                }
 
                 while (riLen - istrLen > 0)
                 {
@@ -477,6 +490,7 @@ namespace Common
                         //2014-06-05 파일명 중복처리
                         strMaxFileName = rename(strMaxFileName, strMaxFileName, strExe, i, iSeqLen);
                         pb.Save(strMaxFileName, imgFormat);
+                        pb.Dispose();
 
 
                         dbMaxFileLen = getFileLength(strMaxFileName);
@@ -499,6 +513,7 @@ namespace Common
                     strMaxFileName = strFileName + "." + strExe;
                     strMaxFileName = rename(strMaxFileName, strMaxFileName, strExe);
                     pb.Save(strMaxFileName, imgFormat);
+                    pb.Dispose();
 
                     dbMaxFileLen = getFileLength(strMaxFileName);
                     if (dbMaxFileLen < 50)
@@ -511,6 +526,8 @@ namespace Common
                     }
 
                 }
+                pic.Dispose();
+                pic2.Dispose();
                 pWeb.Dispose();
 
                 if (!bSuccess)
@@ -631,6 +648,7 @@ namespace Common
                         //2014-06-05 파일명 중복처리
                         strMaxFileName = rename(strMaxFileName, strMaxFileName, strExe, i, iSeqLen);
                         pb.Save(strMaxFileName, imgFormat);
+                        pb.Dispose();
 
                         bSuccess = true;
                     }
@@ -639,12 +657,14 @@ namespace Common
                 {
                     pWeb.DrawToBitmap(pic, new Rectangle(0, 0, pWeb.Width, pWeb.Height));
 
-                    strMaxFileName = strFileName + "." + strSep + strForm + strExe;
+                    strMaxFileName = strFileName + "." + strExe;
                     strMaxFileName = rename(strMaxFileName, strMaxFileName, strExe);
-                    pic.Save(strFileName + "." + strExe, imgFormat);
+                    pic.Save(strMaxFileName, imgFormat);
 
                     bSuccess = true;
                 }
+                pic.Dispose();
+                pic2.Dispose();
                 pWeb.Dispose();
 
                 if (!bSuccess)
@@ -805,7 +825,7 @@ namespace Common
             {
                 for (int i = 0; i < r_sheet.ColumnCount; i++)
                 {
-                    if (r_sheet.Columns.Get(i).Tag.ToString().Trim() == "")
+                    if (Convert.ToString(r_sheet.Columns.Get(i).Tag).Trim() == "")
                     {
                         dt.Columns.Add(new DataColumn(i.ToString()));
                     }
@@ -861,7 +881,7 @@ namespace Common
             {
                 for (int i = 0; i < r_sheet.ColumnCount; i++)
                 {
-                    dt.Columns.Add(new DataColumn(r_sheet.Columns.Get(i).Tag.ToString()));
+                    dt.Columns.Add(new DataColumn(Convert.ToString(r_sheet.Columns.Get(i).Tag)));
                 }
 
                 //데이타 입력
