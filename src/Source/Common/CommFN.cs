@@ -78,7 +78,7 @@ namespace Common
                     cmd.Connection = conn;
                     cmd.CommandText = ssql;
                     cmd.Parameters.AddWithValue("@INTIME", DateTime.Now.ToString("yyyyMMddHHmmss"));
-                    cmd.Parameters.AddWithValue("@CALLPHONE", rsPhoneNo.ToString().Replace("-", ""));
+                    cmd.Parameters.AddWithValue("@CALLPHONE", rsPhoneNo.Replace("-", ""));
                     cmd.Parameters.AddWithValue("@REQPHONE", rsSendPhoneNo ?? "");
                     cmd.Parameters.AddWithValue("@MSG", rsMessage ?? "");
                     iRetVal = cmd.ExecuteNonQuery();
@@ -161,7 +161,6 @@ namespace Common
 
         public static string MakeSpaceLen(string rsVal, int riLen)
         {
-            string rtnVal = "";
             try
             {
                 int istrLen = CommonVB.clsCommonVB.LengthH(rsVal);
@@ -186,7 +185,6 @@ namespace Common
 
         public static string MakeSpaceLenL(string rsVal, int riLen)
         {
-            string rtnVal = "";
             try
             {
                 int istrLen = CommonVB.clsCommonVB.LengthH(rsVal);
@@ -507,7 +505,7 @@ namespace Common
                 else
                 {
                     logger.Info("no cut , make : Height : " + pWeb.Height.ToString() + " , TotalPage : " + iTolCnt.ToString() + System.Environment.NewLine);
-                    pr = new Rectangle(0, 0, pWeb.Width, naviH / 1);
+                    pr = new Rectangle(0, 0, pWeb.Width, naviH);
                     pb = pic2.Clone(pr, bPF);
 
                     strMaxFileName = strFileName + "." + strExe;
@@ -533,7 +531,7 @@ namespace Common
                 if (!bSuccess)
                 {
                     bFail = true;
-                    logger.Info("err:" + strURL + " 파일 생성실패!! , 파일사이즈 : " + string.Format("{0:#,###}", Convert.ToDouble(dbMaxFileLen)).ToString().PadLeft(5, Convert.ToChar(" ")) + " KB");
+                    logger.Info("err:" + strURL + " 파일 생성실패!! , 파일사이즈 : " + string.Format("{0:#,###}", dbMaxFileLen).PadLeft(5, ' ') + " KB");
                 }
 
             }
