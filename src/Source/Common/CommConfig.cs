@@ -33,11 +33,11 @@ namespace Common
             XmlElement timer = xmlDoc.CreateElement("timer");
             timer.InnerText = _Timer.ToString();
 
-            XmlElement env_2 = xmlDoc.CreateElement("backupDeleteIntevar");
-            env_2.InnerText = _backupDeleteIntevar.ToString();
+            XmlElement backupDeleteIntevar = xmlDoc.CreateElement("backupDeleteIntevar");
+            backupDeleteIntevar.InnerText = _backupDeleteIntevar.ToString();
 
             xmlRoot.AppendChild(timer);
-            xmlRoot.AppendChild(env_2);
+            xmlRoot.AppendChild(backupDeleteIntevar);
             xmlDoc.Save(Application.StartupPath + "\\setting.xml");
         }
 

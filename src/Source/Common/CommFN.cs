@@ -218,14 +218,14 @@ namespace Common
 
             if (expression is string)
             {
-                System.Globalization.CultureInfo m_cinfo;
+                System.Globalization.CultureInfo cinfo;
 
                 if (((string)expression).StartsWith("$"))
-                    m_cinfo = new System.Globalization.CultureInfo("en-US", true);
+                    cinfo = new System.Globalization.CultureInfo("en-US", true);
                 else
-                    m_cinfo = CultureInfo.InvariantCulture;
+                    cinfo = CultureInfo.InvariantCulture;
 
-                if (Double.TryParse((string)expression, System.Globalization.NumberStyles.Any, m_cinfo, out number))
+                if (Double.TryParse((string)expression, System.Globalization.NumberStyles.Any, cinfo, out number))
                     return true;
             }
             else
@@ -340,7 +340,7 @@ namespace Common
             try
             {
                 string strForm = "";
-                int pageW = -1;
+                int pageH = -1;
                 int naviH = -1;
 
                 WebBrowser pWeb = new WebBrowser();
@@ -361,7 +361,7 @@ namespace Common
                 if (pWeb.Height % 1008 == 0)
                 {
                     strForm = "A4";
-                    pageW = 1008;
+                    pageH = 1008;
                 }
                 else
                 {
@@ -375,7 +375,7 @@ namespace Common
                         case 2138:
                         case 2775:
                             strForm = "A4";
-                            pageW = 756;
+                            pageH = 756;
                             break;
                         case 925: //결과지
                         case 1110:
@@ -384,7 +384,7 @@ namespace Common
                         case 1665:
                         case 1850:
                             strForm = "B5";
-                            pageW = 655;
+                            pageH = 655;
                             break;
                         case 2245: //의뢰서
                         case 2294:
@@ -394,70 +394,70 @@ namespace Common
                         case 5550:
                         case 6414:
                             strForm = "A4";
-                            pageW = 925;
+                            pageH = 925;
                             break;
                         case 6040: //골수검사: 6040이나 6769 검/pdf m/pdf
                         case 6769:
                             strForm = "A4";
-                            pageW = 1024; //m/pdf 
+                            pageH = 1024; //m/pdf 
                             break;
                         case 8739: //골수검사: 8739/검  m/pdf
                             strForm = "A4";
-                            pageW = 971;
+                            pageH = 971;
                             break;
                         case 10872: //골수검사: 10872/검
                             strForm = "A4";
-                            pageW = 1208;
+                            pageH = 1208;
                             break;
                         case 2416: //골수 검/pdf
                             strForm = "A4";
-                            pageW = 1073;
+                            pageH = 1073;
                             break;
                         case 2502: //골수--m/pdf자체
                             strForm = "B5";
-                            pageW = 1251;
+                            pageH = 1251;
                             break;
                         case 4780: //골수--m/pdf자체
                             strForm = "A4";
-                            pageW = 1195;
+                            pageH = 1195;
                             break;
                         case 2480: //골수--m/pdf자체
                             strForm = "A4";
-                            pageW = 1240;
+                            pageH = 1240;
                             break;
                         case 2394: //골수--m/pdf자체
                             strForm = "A4";
-                            pageW = 1197;
+                            pageH = 1197;
                             break;
                         case 2388: //골수--m/pdf자체
                             strForm = "A4";
-                            pageW = 1194;
+                            pageH = 1194;
                             break;
                         case 2474:
                             strForm = "A4";
-                            pageW = 1237;
+                            pageH = 1237;
                             break;
                         case 2486:
                             strForm = "A4";
-                            pageW = 1243;
+                            pageH = 1243;
                             break;
                         case 2484:
                             strForm = "A4";
-                            pageW = 1242;
+                            pageH = 1242;
                             break;
                         default:
                             strForm = "B5";
-                            pageW = 655;
+                            pageH = 655;
                             break;
                     }
                 }
                 naviH = pWeb.Height;
                 if (outImageCount > 0)
                 {
-                    pageW = pWeb.Height / outImageCount;
+                    pageH = pWeb.Height / outImageCount;
                 }
 
-                int iTolCnt = pWeb.Height / pageW;
+                int iTolCnt = pWeb.Height / pageH;
                 if (iTolCnt < 0)
                 {
                     logger.Info("err: 파일크기 체크 실패!! , " + System.Environment.NewLine);
@@ -548,10 +548,10 @@ namespace Common
         public static double getFileLength(string rsFilePath)
         {
             double dRtn = 0;
-            FileInfo impagefile = new FileInfo(rsFilePath);
-            if (impagefile.Exists)
+            FileInfo imageFile = new FileInfo(rsFilePath);
+            if (imageFile.Exists)
             {
-                dRtn = Convert.ToDouble(impagefile.Length) / 1024;
+                dRtn = Convert.ToDouble(imageFile.Length) / 1024;
             }
             return dRtn;
         }
@@ -562,7 +562,7 @@ namespace Common
             string strMaxFileName = "";
             try
             {
-                int pageW = -1;
+                int pageH = -1;
                 int naviH = -1;
 
                 WebBrowser pWeb = new WebBrowser();
@@ -589,7 +589,7 @@ namespace Common
                     case 2138:
                     case 2775:
                         strForm = "A4";
-                        pageW = 756;
+                        pageH = 756;
                         break;
                     case 925:
                     case 1110:
@@ -598,23 +598,23 @@ namespace Common
                     case 1665:
                     case 1850:
                         strForm = "B5";
-                        pageW = 655;
+                        pageH = 655;
                         break;
                     case 3700:
                     case 4625:
                     case 5550:
                     case 6414:
                         strForm = "A4";
-                        pageW = 925;
+                        pageH = 925;
                         break;
                     default:
                         strForm = "B5";
-                        pageW = 655;
+                        pageH = 655;
                         break;
                 }
                 naviH = pWeb.Height;
 
-                int iTolCnt = pWeb.Height / pageW;
+                int iTolCnt = pWeb.Height / pageH;
                 if (iTolCnt < 0)
                 {
                     logger.Info("err: 파일크기 체크 실패!! , " + System.Environment.NewLine);
